@@ -279,7 +279,7 @@ public class GameManager : MonoBehaviour {
             if (File.Exists(Application.persistentDataPath + "//73657474696e6773.sv")) {
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new SettingsDataBinder();
-                FileStream file = File.Open(Application.persistentDataPath + "//73657474696e6773.sv", FileMode.Open); //assing it to filestream
+                using FileStream file = File.Open(Application.persistentDataPath + "//73657474696e6773.sv", FileMode.Open); //assing it to filestream
                 SettingsData data = (SettingsData)bf.Deserialize(file); //deserialize it because its binary file
                 file.Close();
                 MainMenu.soundSetting = data.soundSetting;
@@ -297,7 +297,7 @@ public class GameManager : MonoBehaviour {
         }
     }
 
-    private sealed class SettingsDataBinder : SerializationBinder {
+    internal sealed class SettingsDataBinder : SerializationBinder {
         public override Type BindToType(string assemblyName, string typeName) {
             Type type = typeof(SettingsData).Assembly.GetType(typeName);
             if (type == null)

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Steering : MonoBehaviour {
+
+    public static float wheelAngle;
+}
