@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static class Scenes {
     public const int Levels = 3;
-    public static readonly string[] CarNames = { "car0", "car1", "car2" };
+    static readonly string[] CarNames = { "car0", "car1", "car2" };
 
     public static GameObject Car => GameManager.instance.instantiateCar.currentCar.gameObject;
 
