@@ -69,7 +69,7 @@ public class CarData : ScriptableObject {
 
                 XmlSerializer serializer = new XmlSerializer(typeof(List<CarDataSlots>));
 
-                FileStream file = File.Open(Application.persistentDataPath + "/" + "/6361722064617461" + ".sv", FileMode.Open);
+                using FileStream file = File.Open(Application.persistentDataPath + "/" + "/6361722064617461" + ".sv", FileMode.Open);
                 XmlReaderSettings settings = new XmlReaderSettings();
                 // No DTDs and no resolver, so the file cannot pull in outside entities.
                 settings.DtdProcessing = DtdProcessing.Prohibit;

@@ -68,6 +68,14 @@ public class GarageTests : SceneTest {
     }
 
     [Fact]
+    public void CorruptCarFileIsRefusedAndThenReplaced() {
+        System.IO.File.WriteAllText(Application.persistentDataPath + "/" + "/6361722064617461" + ".sv", "<");
+        Scenes.Garage().carData.carDataSlots[2].isCarUnlocked = true;
+        Host.Step();
+        Assert.True(Scenes.Garage().carData.carDataSlots[2].isCarUnlocked);
+    }
+
+    [Fact]
     public void ShowroomTurnsItsSpeedInDegreesASecond() {
         GarageManager garage = Scenes.Garage();
         Scenes.Frames(64);
