@@ -89,27 +89,27 @@ public class InstantiateCar : MonoBehaviour {
 
         if (levelData.LevelDataObject[levelIndex].trafficSignType.Length > 0) {
             for (int i = 0; i < levelData.LevelDataObject[levelIndex].trafficSignType.Length; i++) {
-                Instantiate((GameObject)levelData.signs[(int)levelData.LevelDataObject[levelIndex].trafficSignType[i]], levelData.LevelDataObject[levelIndex].signPos[i],
+                Instantiate(levelData.signs[(int)levelData.LevelDataObject[levelIndex].trafficSignType[i]], levelData.LevelDataObject[levelIndex].signPos[i],
                     Quaternion.Euler(0, levelData.LevelDataObject[levelIndex].signRot[i], 0));
             }
             Debug.Log("Traffic Sign array is not 0");
         }
         if (levelData.LevelDataObject[levelIndex].levelCarType.Length > 0) {
             for (int i = 0; i < levelData.LevelDataObject[levelIndex].levelCarType.Length; i++) {
-                Instantiate((GameObject)levelData.cars[(int)levelData.LevelDataObject[levelIndex].levelCarType[i]], levelData.LevelDataObject[levelIndex].levelCarPos[i],
+                Instantiate(levelData.cars[(int)levelData.LevelDataObject[levelIndex].levelCarType[i]], levelData.LevelDataObject[levelIndex].levelCarPos[i],
                     Quaternion.Euler(0, levelData.LevelDataObject[levelIndex].levelCarRot[i], 0));
             }
             Debug.Log("Level Car array is not 0");
         }
         if (levelData.LevelDataObject[levelIndex].conePos.Length > 0) {
             for (int i = 0; i < levelData.LevelDataObject[levelIndex].conePos.Length; i++) {
-                Instantiate((GameObject)levelData.cone, levelData.LevelDataObject[levelIndex].conePos[i], Quaternion.identity);
+                Instantiate(levelData.cone, levelData.LevelDataObject[levelIndex].conePos[i], Quaternion.identity);
             }
             Debug.Log("cone array is not 0");
         }
         if (levelData.LevelDataObject[levelIndex].skillObjectType.Length > 0) {
             for (int i = 0; i < levelData.LevelDataObject[levelIndex].skillObjectType.Length; i++) {
-                Instantiate((GameObject)levelData.skills[(int)levelData.LevelDataObject[levelIndex].skillObjectType[i]], levelData.LevelDataObject[levelIndex].skillPos[i], Quaternion.identity);
+                Instantiate(levelData.skills[(int)levelData.LevelDataObject[levelIndex].skillObjectType[i]], levelData.LevelDataObject[levelIndex].skillPos[i], Quaternion.identity);
             }
             Debug.Log("skill array is not 0");
         }
