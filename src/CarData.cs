@@ -43,11 +43,11 @@ public class CarData : ScriptableObject {
         List<CarDataSlots> data = new List<CarDataSlots>();
         for (int i = 0; i < sum; i++)
         {
-            CarDataSlots carDataSlots = new CarDataSlots();
-            carDataSlots.carName = this.carDataSlots[i].carName;
-            carDataSlots.carPrice = this.carDataSlots[i].carPrice;
-            carDataSlots.isCarUnlocked = this.carDataSlots[i].isCarUnlocked;
-            data.Add(carDataSlots);
+            CarDataSlots slot = new CarDataSlots();
+            slot.carName = this.carDataSlots[i].carName;
+            slot.carPrice = this.carDataSlots[i].carPrice;
+            slot.isCarUnlocked = this.carDataSlots[i].isCarUnlocked;
+            data.Add(slot);
         }
 
         serializer.Serialize(file, data);
