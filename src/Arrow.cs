@@ -4,7 +4,6 @@ public class Arrow : MonoBehaviour {
 
     Transform target;
     public static Arrow instance;
-    Vector3 temp;
 
     /// <summary>
     /// The first Arrow enabled becomes the instance and any later one destroys itself. In
@@ -29,7 +28,6 @@ public class Arrow : MonoBehaviour {
     // Use this for initialization
     void Start () {
         target = GameObject.FindGameObjectWithTag("finish").GetComponent<Transform>();
-        temp = new Vector3(0,target.position.y, 5);
 	}
 	
 	// Update is called once per frame
