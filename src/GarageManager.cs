@@ -107,8 +107,7 @@ public class GarageManager : MonoBehaviour {
 	public void NextCar () {
 		cars [carIndex].SetActive (false);
 		// The hidden car goes back to the showroom spot (0, 0.2, 0).
-		Vector3 pos = new Vector3 (0f, 0.2f, 0f);
-		cars [carIndex].transform.position = pos;
+		cars [carIndex].transform.position = new Vector3 (0f, 0.2f, 0f);
 		carIndex ++;
 		// Stepping past the last car wraps around to index 0.
 		if (carIndex >= cars.Length) {
@@ -121,8 +120,7 @@ public class GarageManager : MonoBehaviour {
 
 	public void PreviousCar () {
 		cars [carIndex].SetActive (false);
-		Vector3 pos = new Vector3 (0f, 0.2f, 0f);
-		cars [carIndex].transform.position = pos;
+		cars [carIndex].transform.position = new Vector3 (0f, 0.2f, 0f);
 		carIndex --;
 		// Stepping back from index 0 wraps around to the last car.
 		if (carIndex < 0) {
